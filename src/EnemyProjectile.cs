@@ -34,6 +34,7 @@ public class EnemyProjectile : MonoBehaviour
         spriteTransform.Rotate(Vector3.forward, projectileRotateAmount);
         spriteRenderer.sprite = projectileSprite;
         this.speed = speed;
+        this.lifetime = lifetime;
         reflected = false;
         delay = false;
     }

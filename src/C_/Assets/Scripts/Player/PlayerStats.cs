@@ -50,8 +50,8 @@ public class PlayerStats {
 
     public static AbilityShot abilityShot;
 
-    public static KeyCode dodgeBind;
-    public static KeyCode ability1Bind;
+    public static KeyCode dodgeBind = KeyCode.LeftShift;
+    public static KeyCode ability1Bind = KeyCode.Alpha1;
     public static KeyCode ability2Bind;
 
     public static bool abilityActive = false;

@@ -54,7 +54,7 @@ public class Shooting : MonoBehaviour{
             if (!cooldownIcon.gameObject.activeSelf){
                 cooldownIcon.gameObject.SetActive(true);
             }
-            if (Input.GetKeyDown(KeyCode.LeftShift)){
+            if (Input.GetKeyDown(PlayerStats.dodgeBind)){
                 GameObject deflectObj = Instantiate(deflectObject, shotPoint.position, Quaternion.identity);
                 deflectObj.transform.parent = GameObject.Find("MainSceneHolder").transform;
 
@@ -73,7 +73,7 @@ public class Shooting : MonoBehaviour{
                 if (!abilityIcon.gameObject.activeSelf){
                     abilityIcon.gameObject.SetActive(true);
                 }
-                if (Input.GetKeyDown(KeyCode.Space)){
+                if (Input.GetKeyDown(PlayerStats.ability1Bind)){
                     AbilityShot ab = Instantiate(PlayerStats.abilityShot, shotPoint.position, Quaternion.identity);
                     ab.transform.parent = GameObject.Find("MainSceneHolder").transform;
 
