@@ -46,9 +46,9 @@ public partial class World
     // The keys go down together, are held for n frames, then let go.
     void Frames(int n, KeyCode[] keys, Action events = null)
     {
+        Input.Hold(keys);
         for (int i = 0; i < n && !Engine.quit; i++)
         {
-            Input.Hold(keys);
             if (aim.HasValue && Camera.main != null) Input.mousePosition = Camera.main.WorldToScreenPoint(aim.Value);
             Engine.Step(i == 0 ? events : null);
         }
@@ -66,13 +66,14 @@ public partial class World
     static T Named<T>(string name) where T : Component
         => Object.FindObjectsOfType<T>().OrderBy(c => Visible(c) ? 0 : 1).FirstOrDefault(c => c.name == name);
 
-    // A click takes a frame, as the engine's event system does it within one.
+    // The click comes within a frame, as the engine's event system does it, and the next frame starts
+    // what it opened.
     string Click(string name)
     {
         var button = Named<Button>(name);
         if (button == null || !Visible(button)) return "refused: " + name + " is not on screen\n";
         if (!button.enabled || !button.interactable) return "refused: " + name + " is " + (button.enabled ? "not interactable" : "disabled") + "\n";
-        Frames(1, new KeyCode[0], button.onClick.Invoke);
+        Frames(2, new KeyCode[0], button.onClick.Invoke);
         return "";
     }
 

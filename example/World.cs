@@ -72,6 +72,7 @@ public partial class World
     static InputField KeyField(string name, Transform parent, string bind)
     {
         var field = Add<InputField>(Make(name, parent));
+        Add<KeybindButton>(field.gameObject);
         Label(name + "Label", field.transform, "( " + bind + " )");
         return field;
     }
@@ -427,13 +428,13 @@ public partial class World
 
     ShootBehaviour Shots(bool targeted, int shots, int arcGap, float cooldown, int minDamage, int maxDamage)
         => new ShootBehaviour { targeted = targeted, shots = shots, arcGap = arcGap, cooldown = cooldown, minDamage = minDamage, maxDamage = maxDamage,
-            speed = 5, lifetime = 3, projectileSprite = Art("Enemy Shot"), projectileRotateAmount = 45 };
+            speed = 5, lifetime = 1.5f, projectileSprite = Art("Enemy Shot"), projectileRotateAmount = 45 };
 
     void BuildEnemies(Transform world, Enemy wolfPrefab)
     {
         Wolf(world, 10, 8);
         Wolf(world, 12, -6);
-        foreach (var (x, y) in new[] { (-10f, 9f), (-12f, -8f) })
+        foreach (var (x, y) in new[] { (-10f, 9f), (-12f, -8f), (-15f, 1f) })
         {
             var a = Foe("Archer", "Archer", 20, world, x, y).GetComponent<Animator>();
             a.AddState("Idle", new PlayerWithinTransition { targetDistance = 7, transitionBool = "isShooting", deactivate = "" });

@@ -22,8 +22,12 @@ namespace UnityEngine
         // The pointer in screen pixels.
         public static Vector3 mousePosition { get; set; }
 
-        // The keys and mouse buttons held during the next frame.
-        public static void Hold(IEnumerable<KeyCode> keys) => held = new HashSet<KeyCode>(keys);
+        // The keys and mouse buttons go down now, after any that were held are let go, and stay held.
+        public static void Hold(IEnumerable<KeyCode> keys)
+        {
+            held = new HashSet<KeyCode>(keys);
+            before.ExceptWith(held);
+        }
 
         internal static void EndFrame() => before = new HashSet<KeyCode>(held);
 
