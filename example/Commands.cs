@@ -112,13 +112,16 @@ public partial class World
         {
             o.Append($"{t.tag} {t.name} at {t.position}");
             if (t.GetComponent<Enemy>() is Enemy e)
-                o.Append($": {e.enemyType}, health {e.health}, {e.GetComponent<Animator>().stateName}");
+                o.Append($": {e.enemyType}, health {e.health}, {e.GetComponent<Animator>().stateName}, bar {Bar(e.bar, e.barSprite)}");
+            if (t.GetComponent<PlayerHealth>() is PlayerHealth h) o.Append(", bar " + Bar(h.bar, h.barSprite));
             o.AppendLine();
         }
         var box = Object.FindObjectOfType<DialogueManager>();
         bool open = box != null && box.animator.GetBool("IsOpen");
         foreach (var text in Object.FindObjectsOfType<Text>().Where(t => Visible(t) && (open || t.transform.parent != box?.transform)))
             o.AppendLine($"{text.name}: {text.text}{Colour(text.color)}");
+        foreach (var slider in Object.FindObjectsOfType<Slider>().Where(Visible))
+            o.AppendLine($"{slider.name}: {slider.value}/{slider.maxValue}");
         foreach (var mesh in Object.FindObjectsOfType<TextMesh>())
             o.AppendLine($"{mesh.name} at {mesh.transform.position}: {mesh.text}{Colour(mesh.color)}");
         foreach (var image in Object.FindObjectsOfType<Image>().Where(i => i.enabled && i.sprite != null && Visible(i)))
@@ -127,6 +130,8 @@ public partial class World
         if (Camera.main != null) o.AppendLine($"cameras: main {Camera.main.orthographicSize}, minimap {minimapCamera.orthographicSize}" + (minimapCamera.enabled ? "" : " (off)"));
         return o.ToString();
     }
+
+    static string Bar(Transform bar, SpriteRenderer sprite) => bar.localScale.x.ToString("0.00", CultureInfo.InvariantCulture) + Colour(sprite.color);
 
     static string Colour(Color c) => c.ToString() == "#FFFFFF" ? "" : " (" + c + ")";
 }
