@@ -29,8 +29,6 @@ namespace UnityEngine
 
         public static T[] FindObjectsOfType<T>() where T : Object
             => GameObject.all.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<T>().ToArray();
-
-        public override string ToString() => name;
     }
 
     public sealed class GameObject : Object
