@@ -42,7 +42,7 @@ namespace UnityEngine
         {
             if (states.Count == 0) return;
             if (current == null) Enter(states[0]);
-            foreach (var b in current.behaviours) Run(() => b.OnStateUpdate(this, default, 0));
+            foreach (var b in current.behaviours) Engine.Run(() => b.OnStateUpdate(this, default, 0));
             var next = current.transitions.FirstOrDefault(t => GetBool(t.when));
             if (next.to != null) Enter(states.First(s => s.name == next.to));
         }
@@ -50,13 +50,7 @@ namespace UnityEngine
         void Enter(State state)
         {
             current = state;
-            foreach (var b in state.behaviours) Run(() => b.OnStateEnter(this, default, 0));
-        }
-
-        static void Run(System.Action call)
-        {
-            try { call(); }
-            catch (System.Exception e) { Engine.LogException(e); }
+            foreach (var b in state.behaviours) Engine.Run(() => b.OnStateEnter(this, default, 0));
         }
 
         // Its object went inactive: it starts again from its first state, unless told to keep its state.
