@@ -461,7 +461,7 @@ public partial class World
         var den = Make("WolfDen", world, 15, -15);
         Look(den, "Wolf Den");
         var spawner = Add<Animator>(den);
-        spawner.AddState("Spawning", new SpawnBehaviour { cooldown = 5, maxSpawn = 3, enemySpawn = wolfPrefab },
+        spawner.AddState("Spawning", new SpawnBehaviour { cooldown = 5, maxSpawn = 6, enemySpawn = wolfPrefab },
             new EntityNotExistTransition { entityName = "The Nemean Lion", transitionBool = "bossGone" });
         spawner.AddState("Empty");
         spawner.AddTransition("Spawning", "Empty", "bossGone");

@@ -93,4 +93,16 @@ public class EnemyTests : Game
         Do("wait 600");
         Assert.Equal(2, Wolves());
     }
+
+    [Fact]
+    public void TheDenSpawnsSixWolvesAndNoMore()
+    {
+        Play();
+        var den = GameObject.Find("WolfDen");
+        int Wolves() => Object.FindObjectsOfType<Enemy>().Count(e => e.transform.parent == den.transform);
+        Do("wait 1560");
+        Assert.Equal(6, Wolves());
+        Do("wait 600");
+        Assert.Equal(6, Wolves());
+    }
 }
