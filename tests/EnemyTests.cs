@@ -6,6 +6,7 @@ using Object = UnityEngine.Object;
 public class EnemyTests : Game
 {
     static float Distance(Component a) => Vector3.Distance(a.transform.position, Player.position);
+    static int DenWolves() => Object.FindObjectsOfType<Enemy>().Count(e => e.transform.parent.name == "WolfDen");
 
     [Fact]
     public void EnemiesPatrolFollowOrbitAndShootAsThePlayerComesNear()
@@ -83,26 +84,23 @@ public class EnemyTests : Game
     {
         Play();
         var den = GameObject.Find("WolfDen");
-        int Wolves() => Object.FindObjectsOfType<Enemy>().Count(e => e.transform.parent == den.transform);
-        Assert.Equal(1, Wolves());
+        Assert.Equal(1, DenWolves());
         Do("wait 300");
-        Assert.Equal(2, Wolves());
+        Assert.Equal(2, DenWolves());
         Foe("The Nemean Lion").UpdateHealth(1000);
         Do("wait 2");
         Assert.Equal("Empty", State(den.transform));
         Do("wait 600");
-        Assert.Equal(2, Wolves());
+        Assert.Equal(2, DenWolves());
     }
 
     [Fact]
     public void TheDenSpawnsSixWolvesAndNoMore()
     {
         Play();
-        var den = GameObject.Find("WolfDen");
-        int Wolves() => Object.FindObjectsOfType<Enemy>().Count(e => e.transform.parent == den.transform);
         Do("wait 1560");
-        Assert.Equal(6, Wolves());
+        Assert.Equal(6, DenWolves());
         Do("wait 600");
-        Assert.Equal(6, Wolves());
+        Assert.Equal(6, DenWolves());
     }
 }
