@@ -59,6 +59,7 @@ public class EnemyProjectile : MonoBehaviour
             {
                 PlayerStats.playerHealth.UpdateHealth(damage);
                 gameObject.SetActive(false);
+                CancelInvoke();
             }
 
             if(other.CompareTag("Deflect"))
@@ -74,12 +75,14 @@ public class EnemyProjectile : MonoBehaviour
                 {
                     other.GetComponent<Enemy>().UpdateHealth(damage);
                     gameObject.SetActive(false);
+                    CancelInvoke();
                 }
             }
         }
 
         if(other.CompareTag("Wall"))
         {
+            delay = false;
             DestroyProjectile();
         }
     }

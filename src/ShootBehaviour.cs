@@ -36,7 +36,7 @@ public class ShootBehaviour : StateMachineBehaviour
             }
             else
             {
-                currentAngle = (arcGap / 2) * -1 - arcGap * (((shots + 1) / 2) - 1);
+                currentAngle = arcGap * -1 * (((shots + 1) / 2) - 1);
             }
         }
         defaultAngle = currentAngle;

@@ -16,6 +16,7 @@ public class SpawnBehaviour : StateMachineBehaviour
         if (Time.time > nextSpawn)
         {
             nextSpawn = Time.time + cooldown;
+            enemiesAlive.RemoveAll(enemy => enemy == null);
             if (enemiesAlive.Count < maxSpawn)
             {
                 Enemy enemy = Instantiate(enemySpawn, animator.transform.position, Quaternion.identity);

@@ -63,6 +63,20 @@ public class CombatTests : Game
     }
 
     [Fact]
+    public void AShotDeflectedIntoAWallStopsThereBeforeItsFirstLifetimeEnds()
+    {
+        Play();
+        Stand(-15, 4);
+        Do("aim -19.35 1.5");
+        while (EnemyShots().Length == 0) Do("wait 1");
+        var shot = EnemyShots()[0];
+        while (Vector3.Distance(shot.transform.position, Player.position) > 1.2f) Do("wait 1");
+        Do("press LeftShift");
+        while (shot.gameObject.activeSelf) Do("wait 1");
+        Assert.InRange(shot.transform.position.x, -19.4f, -19f);
+    }
+
+    [Fact]
     public void TheShrinesParalyzeFiredByTheAbilityKeyStopsAnEnemyMovingForThreeSeconds()
     {
         Play();
@@ -154,12 +168,20 @@ public class CombatTests : Game
         Play();
         PlayerStats.perfectKills = 4;
         Stand(-5, 4.2f);
+        while (EnemyShots().Length == 0) Do("wait 1");
+        var shot = EnemyShots()[0];
         while (PlayerStats.health == 100) Do("wait 1");
         Assert.InRange(PlayerStats.health, 88, 92);
         Assert.Contains($"HPText: {PlayerStats.health}/100 HP", Show());
         Assert.Contains($"FloatingText at {Player.position}: {PlayerStats.health}(-", Show());
         Assert.Equal(PlayerStats.health, GameObject.Find("HealthSlider").GetComponent<UnityEngine.UI.Slider>().value);
         Assert.Equal(0, PlayerStats.perfectKills);
+
+        // The pool hands the spent shot to another archer, and it flies on past what was left of its first lifetime.
+        var archer = Object.FindObjectsOfType<Enemy>().Single(e => e.transform.position.y == -8);
+        Stand(-9, -3);
+        Do("wait 30");
+        Assert.InRange(Vector3.Distance(shot.transform.position, archer.transform.position), 2, 3);
     }
 
     [Fact]

@@ -49,9 +49,15 @@ public class EnemyTests : Game
         boss.UpdateHealth(100);
         Do("wait 1");
         Assert.Equal("Orbit", State(boss));
+        var orbitShots = EnemyShots();
         boss.UpdateHealth(1);
         Do("wait 1");
         Assert.Equal("Enraged", State(boss));
+        // The aimed arc of three: the middle shot flies straight at the player, the others 20 degrees either side.
+        Do("wait 1");
+        var toPlayer = (Player.position - boss.transform.position).normalized;
+        var arc = EnemyShots().Except(orbitShots).Select(s => Vector3.Dot(s.transform.up, toPlayer)).OrderBy(d => d);
+        Assert.Equal(new[] { 0.94f, 0.94f, 1f }, arc.Select(d => (float)System.Math.Round(d, 2)));
         Do("press Escape", "press Escape");
         Assert.Equal("Enraged", State(boss));
         Assert.Equal("Patrol", State(Foe("Wolf")));
@@ -95,12 +101,17 @@ public class EnemyTests : Game
     }
 
     [Fact]
-    public void TheDenSpawnsSixWolvesAndNoMore()
+    public void TheDenKeepsSixWolvesAndNoMore()
     {
         Play();
         Do("wait 1560");
         Assert.Equal(6, DenWolves());
         Do("wait 600");
+        Assert.Equal(6, DenWolves());
+        Object.FindObjectsOfType<Enemy>().First(e => e.transform.parent.name == "WolfDen").UpdateHealth(1000);
+        Do("wait 1");
+        Assert.Equal(5, DenWolves());
+        Do("wait 300");
         Assert.Equal(6, DenWolves());
     }
 }

@@ -74,11 +74,15 @@ public class MenuTests : Game
         Assert.Contains("Ability1KeyLabel: ( Alpha1 )", Show());
         Do("wait 180");
         Assert.DoesNotContain("ErrorText", Show());
+        // A key's name in any case is taken, text that names no key keeps the bind, and the refused W is not asked again.
+        Do("type DodgeKey tab", "type InventoryKey nokey", "type Ability2Key 2", "click ApplyButton");
+        Assert.Contains("InventoryKeyLabel: ( J )\nDodgeKeyLabel: ( Tab )\nAbility1KeyLabel: ( Alpha1 )\nAbility2KeyLabel: ( Alpha2 )\n", Show());
+        Assert.DoesNotContain("ErrorText", Show());
 
         Do("press Escape", "press LeftShift", "press I");
         Assert.Null(GameObject.Find("Deflect"));
         Assert.DoesNotContain("Inventory", Screens());
-        Do("press Q", "press J");
+        Do("press Tab", "press J");
         Assert.NotNull(GameObject.Find("Deflect"));
         Assert.Contains("Inventory", Screens());
     }

@@ -53,23 +53,24 @@ public class KeybindManager : MonoBehaviour
     {
         error = false;
         badKeys = "";
+        KeyCode key;
 
         // Parses input
-        if (inventory.text != "")
+        if (System.Enum.TryParse(inventory.text, true, out key) && System.Enum.IsDefined(typeof(KeyCode), key))
         {
-            invKey = (KeyCode)System.Enum.Parse(typeof(KeyCode), inventory.text.ToUpper());
+            invKey = key;
         }
-        if (dodge.text != "")
+        if (System.Enum.TryParse(dodge.text, true, out key) && System.Enum.IsDefined(typeof(KeyCode), key))
         {
-            dodgeKey = (KeyCode)System.Enum.Parse(typeof(KeyCode), dodge.text.ToUpper());
+            dodgeKey = key;
         }
-        if (ability1.text != "")
+        if (System.Enum.TryParse(ability1.text, true, out key) && System.Enum.IsDefined(typeof(KeyCode), key))
         {
-            ability1Key = (KeyCode)System.Enum.Parse(typeof(KeyCode), ability1.text.ToUpper());
+            ability1Key = key;
         }
-        if (ability2.text != "")
+        if (System.Enum.TryParse(ability2.text, true, out key) && System.Enum.IsDefined(typeof(KeyCode), key))
         {
-            ability2Key = (KeyCode)System.Enum.Parse(typeof(KeyCode), ability2.text.ToUpper());
+            ability2Key = key;
         }
 
         // Removes old bind from list if inputted key doesnt conflict with current key list
@@ -84,6 +85,7 @@ public class KeybindManager : MonoBehaviour
         {
             error = true;
             badKeys += inventory.text + " ";
+            invKey = PlayerStats.inventoryBind;
         }
         if (!PlayerStats.keysInUse.Contains(dodgeKey))
         {
@@ -95,6 +97,7 @@ public class KeybindManager : MonoBehaviour
         {
             error = true;
             badKeys += dodge.text + " ";
+            dodgeKey = PlayerStats.dodgeBind;
         }
         if (!PlayerStats.keysInUse.Contains(ability1Key))
         {
@@ -106,6 +109,7 @@ public class KeybindManager : MonoBehaviour
         {
             error = true;
             badKeys += ability1.text + " ";
+            ability1Key = PlayerStats.ability1Bind;
         }
         if (!PlayerStats.keysInUse.Contains(ability2Key))
         {
@@ -117,6 +121,7 @@ public class KeybindManager : MonoBehaviour
         {
             error = true;
             badKeys += ability2.text + " ";
+            ability2Key = PlayerStats.ability2Bind;
         }
 
         if (error)

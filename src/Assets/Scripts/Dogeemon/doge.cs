@@ -18,8 +18,8 @@ public class doge : MonoBehaviour
 
     private void Update()
     {
-        //check's if the player has pressed "D", "O", "G" and "E" and runs the DOGE method
-        if (Input.GetKeyDown(KeyCode.D) && Input.GetKeyDown(KeyCode.O) && Input.GetKeyDown(KeyCode.G) && Input.GetKeyDown(KeyCode.E))
+        //check's if the player is holding "D", "O", "G" and "E" and runs the DOGE method
+        if (Input.GetKey(KeyCode.D) && Input.GetKey(KeyCode.O) && Input.GetKey(KeyCode.G) && Input.GetKey(KeyCode.E))
         {
             DOGE();
         }
