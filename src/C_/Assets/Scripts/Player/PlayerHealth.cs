@@ -54,15 +54,15 @@ public class PlayerHealth : MonoBehaviour {
 
         //sets bar colour based on health percentage
         if (PlayerStats.health <= PlayerStats.initialHealth * 0.3){
-            barSprite.color = Color.Lerp(new Color32(255, 0, 0, 255), new Color32(255, 124, 0, 255), (float)PlayerStats.health / PlayerStats.initialHealth * 0.3f);
+            barSprite.color = Color.Lerp(new Color32(255, 0, 0, 255), new Color32(255, 124, 0, 255), PlayerStats.health / PlayerStats.initialHealth * 0.3f);
             ShowFloatingText(damageAmount, Color.red);
 
         } else if (PlayerStats.health <= PlayerStats.initialHealth * 0.6){
-            barSprite.color = Color.Lerp(new Color32(255, 124, 0, 255), new Color32(255, 255, 0, 255), (float)(PlayerStats.health - (PlayerStats.initialHealth * 0.3f)) / (PlayerStats.initialHealth * 0.3f));
+            barSprite.color = Color.Lerp(new Color32(255, 124, 0, 255), new Color32(255, 255, 0, 255), (PlayerStats.health - (PlayerStats.initialHealth * 0.3f)) / (PlayerStats.initialHealth * 0.3f));
             ShowFloatingText(damageAmount, Color.yellow);
 
         } else if (PlayerStats.health > PlayerStats.initialHealth * 0.6){
-            barSprite.color = Color.Lerp(new Color32(255, 255, 0, 255), new Color32(0, 255, 0, 255), (float)(PlayerStats.health - (PlayerStats.initialHealth * 0.6f)) / (PlayerStats.initialHealth * 0.6f));
+            barSprite.color = Color.Lerp(new Color32(255, 255, 0, 255), new Color32(0, 255, 0, 255), (PlayerStats.health - (PlayerStats.initialHealth * 0.6f)) / (PlayerStats.initialHealth * 0.6f));
             ShowFloatingText(damageAmount, Color.green);
         }
 
