@@ -6,14 +6,14 @@ public class Inventory : MonoBehaviour
     [HideInInspector]
     public ItemStats importItem;
 
-    Image[] spriteRenderers;
+    Image[] images;
 
     void Start()
     {
-		spriteRenderers = GetComponentsInChildren<Image>();
-		spriteRenderers[2].enabled = false;
-		spriteRenderers[4].enabled = false;
-		spriteRenderers[6].enabled = false;
+		images = GetComponentsInChildren<Image>();
+		images[2].enabled = false;
+		images[4].enabled = false;
+		images[6].enabled = false;
         PlayerStats.inventory = GetComponent<Inventory>();
 	}
 
@@ -44,7 +44,7 @@ public class Inventory : MonoBehaviour
 
     void UpdateInventorySlot(int slotNum)
     {
-        spriteRenderers[slotNum].sprite = importItem.itemSprite;
-        spriteRenderers[slotNum].enabled = true;
+        images[slotNum].sprite = importItem.itemSprite;
+        images[slotNum].enabled = true;
     }
 }
