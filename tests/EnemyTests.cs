@@ -6,7 +6,7 @@ using Object = UnityEngine.Object;
 public class EnemyTests : Game
 {
     static float Distance(Component a) => Vector3.Distance(a.transform.position, Player.position);
-    static int DenWolves() => Object.FindObjectsOfType<Enemy>().Count(e => e.transform.parent.name == "WolfDen");
+    static Enemy[] DenWolves() => Object.FindObjectsOfType<Enemy>().Where(e => e.transform.parent.name == "WolfDen").ToArray();
 
     [Fact]
     public void EnemiesPatrolFollowOrbitAndShootAsThePlayerComesNear()
@@ -90,14 +90,14 @@ public class EnemyTests : Game
     {
         Play();
         var den = GameObject.Find("WolfDen");
-        Assert.Equal(1, DenWolves());
+        Assert.Equal(1, DenWolves().Length);
         Do("wait 300");
-        Assert.Equal(2, DenWolves());
+        Assert.Equal(2, DenWolves().Length);
         Foe("The Nemean Lion").UpdateHealth(1000);
         Do("wait 2");
         Assert.Equal("Empty", State(den.transform));
         Do("wait 600");
-        Assert.Equal(2, DenWolves());
+        Assert.Equal(2, DenWolves().Length);
     }
 
     [Fact]
@@ -105,13 +105,13 @@ public class EnemyTests : Game
     {
         Play();
         Do("wait 1560");
-        Assert.Equal(6, DenWolves());
+        Assert.Equal(6, DenWolves().Length);
         Do("wait 600");
-        Assert.Equal(6, DenWolves());
-        Object.FindObjectsOfType<Enemy>().First(e => e.transform.parent.name == "WolfDen").UpdateHealth(1000);
+        Assert.Equal(6, DenWolves().Length);
+        DenWolves()[0].UpdateHealth(1000);
         Do("wait 1");
-        Assert.Equal(5, DenWolves());
+        Assert.Equal(5, DenWolves().Length);
         Do("wait 300");
-        Assert.Equal(6, DenWolves());
+        Assert.Equal(6, DenWolves().Length);
     }
 }
